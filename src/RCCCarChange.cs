@@ -164,6 +164,7 @@ public class RCCCarChange : MonoBehaviour
 			PlayerPrefs.SetInt(activeObjectIdx.ToString(), 1);
 			Select.SetActive(true);
 			Buy.SetActive(false);
+			Buy1.SetActive(false);
 			Lock.SetActive(false);
 			Congrats.SetActive(true);
 		}
@@ -186,6 +187,7 @@ public class RCCCarChange : MonoBehaviour
 			PlayerPrefs.SetInt(activeObjectIdx.ToString(), 1);
 			Select.SetActive(true);
 			Buy.SetActive(false);
+			Buy1.SetActive(false);
 			Lock.SetActive(false);
 			Congrats.SetActive(true);
 		}
