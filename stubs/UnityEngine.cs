@@ -263,7 +263,7 @@ namespace UnityEngine
 			public MonoBehaviour owner;
 			public IEnumerator routine;
 			public double due;
-			public long frame;
+			public long startedFrame;
 		}
 
 		internal static void Step(Routine running)
@@ -272,7 +272,7 @@ namespace UnityEngine
 			{
 				WaitForSeconds wait = running.routine.Current as WaitForSeconds;
 				running.due = clock + (wait == null ? 0 : wait.seconds);
-				running.frame = frames;
+				running.startedFrame = frames;
 			}
 			else
 			{
@@ -316,7 +316,7 @@ namespace UnityEngine
 			}
 			foreach (Routine running in routines.ToArray())
 			{
-				if (running.owner && running.frame < frames && clock + 1e-5 >= running.due)
+				if (running.owner && running.startedFrame < frames && clock + 1e-5 >= running.due)
 				{
 					Step(running);
 				}
