@@ -57,7 +57,7 @@ public class LevelSelection : MonoBehaviour
 		Debug.Log(value);
 		PlayerPrefs.SetInt("CLevel", value);
 		LoadingPanel.SetActive(true);
-		StartCoroutine("LoadScene1");
+		StartCoroutine("LoadGuns");
 	}
 	public void SelectVideoLevel(int value)
 	{
@@ -81,9 +81,9 @@ public class LevelSelection : MonoBehaviour
 	{
 		buttontap.Play();
 		LoadingPanel.SetActive(true);
-		StartCoroutine("LoadScene2");
+		StartCoroutine("LoadMainMenu");
 	}
-	IEnumerator LoadScene1()
+	IEnumerator LoadGuns()
 	{
 
 		async = SceneManager.LoadSceneAsync("Guns");
@@ -100,7 +100,7 @@ public class LevelSelection : MonoBehaviour
 		}
 	}
 
-	IEnumerator LoadScene2()
+	IEnumerator LoadMainMenu()
 	{
 
 		async = SceneManager.LoadSceneAsync("MainMenu");

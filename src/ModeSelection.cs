@@ -28,23 +28,23 @@ public class ModeSelection : MonoBehaviour
     {
         buttontap.Play();
         LoadingPanel.SetActive(true);
-        StartCoroutine("LoadScene3");
+        StartCoroutine("LoadTrack");
 
     }
     public void Mode2()
     {
         buttontap.Play();
         LoadingPanel.SetActive(true);
-        StartCoroutine("LoadScene1");
+        StartCoroutine("LoadLevelSelection");
 
     }
     public void Back()
     {
         buttontap.Play();
         LoadingPanel.SetActive(true);
-        StartCoroutine("LoadScene2");
+        StartCoroutine("LoadBikeSelection");
     }
-    IEnumerator LoadScene3()
+    IEnumerator LoadTrack()
     {
         async = SceneManager.LoadSceneAsync("Track");
         Time.timeScale = 1;
@@ -60,7 +60,7 @@ public class ModeSelection : MonoBehaviour
             yield return null;
         }
     }
-    IEnumerator LoadScene1()
+    IEnumerator LoadLevelSelection()
     {
         async = SceneManager.LoadSceneAsync("LevelSelection");
         Time.timeScale = 1;
@@ -77,7 +77,7 @@ public class ModeSelection : MonoBehaviour
         }
     }
 
-    IEnumerator LoadScene2()
+    IEnumerator LoadBikeSelection()
     {
         async = SceneManager.LoadSceneAsync("BikeSelection");
         Time.timeScale = 1;

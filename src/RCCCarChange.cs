@@ -213,7 +213,7 @@ public class RCCCarChange : MonoBehaviour
 		{
 			Loading.SetActive(true);
 		}
-		StartCoroutine("LoadScene");
+		StartCoroutine("LoadGamePlay");
 
 
 	}
@@ -221,11 +221,11 @@ public class RCCCarChange : MonoBehaviour
 
 	public void BackMethod()
 	{
-		StartCoroutine("LoadScene1");
+		StartCoroutine("LoadLevelSelection");
 		Loading.SetActive(true);
 	}
 
-	IEnumerator LoadScene()
+	IEnumerator LoadGamePlay()
 	{
 		async = SceneManager.LoadSceneAsync("GamePlay");
 		Time.timeScale = 1;
@@ -241,7 +241,7 @@ public class RCCCarChange : MonoBehaviour
 		}
 	}
 
-	IEnumerator LoadScene1()
+	IEnumerator LoadLevelSelection()
 	{
 		async = SceneManager.LoadSceneAsync("LevelSelection");
 		Time.timeScale = 1;
