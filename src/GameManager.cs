@@ -37,8 +37,6 @@ public class GameManager : MonoBehaviour {
 	public bool isStart;
 	[HideInInspector]
 	public bool isGameOver;
-	[HideInInspector]
-	string TempString;
 
     public PlayerWeapons weaponNumber;
 
@@ -173,14 +171,13 @@ public class GameManager : MonoBehaviour {
 	public void StartGame(string ObjText)
 	{
 		ObjectivePenal.SetActive (true);
-			TempString = ObjText;
 
 			characters.Clear ();
 			Objcounter = 0;
 			ObjectiveText.text = string.Empty;
-			for (int i = 0; i < TempString.Length; i++) {
+			for (int i = 0; i < ObjText.Length; i++) {
 
-				characters.Add(Convert.ToString(TempString[i]));
+				characters.Add(Convert.ToString(ObjText[i]));
 			}
 
 			Invoke ("AdText", 0.5f);
