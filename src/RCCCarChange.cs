@@ -53,7 +53,7 @@ public class RCCCarChange : MonoBehaviour
 
 		for (int i = 0; i < vehicles.Length; i++)
 		{
-			objects[i] = vehicles[i].gameObject;
+			objects[i] = vehicles[i];
 		}
 
 		PlayerPrefs.SetInt("0", 1);

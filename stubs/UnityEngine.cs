@@ -49,11 +49,6 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 
-		public GameObject gameObject
-		{
-			get { return this; }
-		}
-
 		public void SetActive(bool value)
 		{
 			if (activeSelf != value)
