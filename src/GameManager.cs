@@ -180,20 +180,20 @@ public class GameManager : MonoBehaviour {
 				characters.Add(Convert.ToString(ObjText[i]));
 			}
 
-			Invoke ("AdText", 0.5f);
+			Invoke ("AddLetter", 0.5f);
 
 
 	}
 		
 
-void AdText()
+void AddLetter()
 	{
 			ObjectiveText.text = ObjectiveText.text + characters [Objcounter];
 
 			Objcounter++;
 			if (Objcounter < characters.Count) {
 
-				Invoke ("AdText", 0.1f);
+				Invoke ("AddLetter", 0.1f);
 
 			} else {
 
